@@ -33,9 +33,10 @@ namespace NinjaTrader.Tests
 			return strategy.OrderEvents.Select(e => e.Order).Distinct().Where(o => o.Name == name).ToList();
 		}
 
-		private static Brush Back(NorsaLix strategy, string time)
+		// The index of the bar that closes at this time
+		private static int Bar(string time)
 		{
-			return strategy.BackBrushes[(int)(TimeSpan.Parse(time) - TimeSpan.FromHours(4)).TotalMinutes / 5];
+			return (int)(TimeSpan.Parse(time) - TimeSpan.FromHours(4)).TotalMinutes / 5;
 		}
 
 		[Fact]
@@ -57,9 +58,9 @@ namespace NinjaTrader.Tests
 
 			var painted = Enumerable.Range(0, strategy.BarBrushes.Count).Where(i => strategy.BarBrushes[i] != null);
 			Assert.Equal(new[] { "09:25", "10:30" }, painted.Select(i => Day0.AddHours(4).AddMinutes(5 * i).ToString("HH:mm")));
-			Assert.Same(strategy.UpColor, strategy.BarBrushes[(9 * 60 + 25 - 240) / 5]);
-			Assert.Same(strategy.DnColor, strategy.BarBrushes[(10 * 60 + 30 - 240) / 5]);
-			Assert.Equal(new[] { null, strategy.S1Color, strategy.S1Color, strategy.S2Color, strategy.S2Color, null }, new[] { "09:00", "09:05", "10:00", "10:05", "11:00", "11:05" }.Select(t => Back(strategy, t)));
+			Assert.Same(strategy.UpColor, strategy.BarBrushes[Bar("09:25")]);
+			Assert.Same(strategy.DnColor, strategy.BarBrushes[Bar("10:30")]);
+			Assert.Equal(new[] { null, strategy.S1Color, strategy.S1Color, strategy.S2Color, strategy.S2Color, null }, new[] { "09:00", "09:05", "10:00", "10:05", "11:00", "11:05" }.Select(t => strategy.BackBrushes[Bar(t)]));
 		}
 
 		[Fact]
