@@ -23,8 +23,9 @@ namespace NinjaTrader.Example
 			var bars				= new List<(DateTime Time, double Open, double High, double Low, double Close, double Volume)>();
 			foreach (string line in File.ReadLines(args[0]).Where(l => l.Trim().Length > 0))
 			{
-				double[] values = line.Split(';').Skip(1).Select(v => double.Parse(v, invariant)).ToArray();
-				bars.Add((DateTime.ParseExact(line.Split(';')[0], "yyyyMMdd HHmmss", invariant), values[0], values[1], values[2], values[3], values[4]));
+				string[] fields = line.Split(';');
+				double[] values = fields.Skip(1).Select(v => double.Parse(v, invariant)).ToArray();
+				bars.Add((DateTime.ParseExact(fields[0], "yyyyMMdd HHmmss", invariant), values[0], values[1], values[2], values[3], values[4]));
 			}
 
 			NorsaLix strategy = new NorsaLix();
