@@ -96,6 +96,17 @@ namespace NinjaTrader.Tests
 		}
 
 		[Fact]
+		public void FurtherInsideBarLeavesTheWorkingEntrysTargetAndStop()
+		{
+			NorsaLix strategy = Run(new NorsaLix(),
+				("09:20", 100, 100.24, 99.76, 100), ("09:25", 99.90, 100.15, 99.85, 100.10),
+				("09:35", 100, 100.14, 99.86, 100), ("09:40", 100, 100.12, 99.88, 100.05), ("09:50", 100.05, 100.20, 100, 100.18));
+
+			Assert.Equal(100.50, Orders(strategy, "LongProfitTarget").Single().LimitPrice, 6);
+			Assert.Equal(99.81, Orders(strategy, "LongStopLoss").Single().StopPrice, 6);
+		}
+
+		[Fact]
 		public void TargetFillCancelsStopAndRearmsForSession2()
 		{
 			NorsaLix strategy = Run(new NorsaLix(),
@@ -114,6 +125,7 @@ namespace NinjaTrader.Tests
 			NorsaLix strategy = Run(new NorsaLix(),
 				("10:50", 100, 100.20, 99.80, 100), ("10:55", 99.90, 100.15, 99.85, 100.10));
 
+			Assert.Contains((Day0.AddHours(11), Orders(strategy, "LongStopEntry").Single(), OrderState.Cancelled), strategy.OrderEvents);
 			Assert.Contains((Day0.AddHours(11), Orders(strategy, "ShortStopEntry").Single(), OrderState.Cancelled), strategy.OrderEvents);
 		}
 	}

@@ -126,7 +126,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 				if(Times[0][0].TimeOfDay <= OrEndTime.TimeOfDay)
 				{
 					//Draw Initial Bar
-					if(High[0] <= High[1] && Low[0] >= Low[1] && CurrentBars[0] > BarCount + 2)
+					if(High[0] <= High[1] && Low[0] >= Low[1] && CurrentBars[0] > BarCount + 2 && (longStopEntry == null || longStopEntry.OrderState != OrderState.Working))
 					{
 						IBar				= true;
 						IBarHigh			= High[0];
@@ -340,8 +340,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 			// Assign the updated order object to its entry variable
 			AssignOrderToVariable(ref order);
 
-			// Clear the entry order variables when both entries are working or when the session close exit is cancelled.
-			if (longStopEntry != null && longStopEntry.OrderState == OrderState.Working && shortStopEntry != null && shortStopEntry.OrderState == OrderState.Working || (order.Name == "Exit on session close" && order.OrderState == OrderState.Cancelled))
+			// Clear the entry order variables when both entries are cancelled or when the session close exit is cancelled.
+			if (longStopEntry != null && longStopEntry.OrderState == OrderState.Cancelled && shortStopEntry != null && shortStopEntry.OrderState == OrderState.Cancelled || (order.Name == "Exit on session close" && order.OrderState == OrderState.Cancelled))
 			{
 			longStopEntry = null;
 			shortStopEntry = null;
